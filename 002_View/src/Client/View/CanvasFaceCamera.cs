@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace BattleVisuals {
+    public partial class CanvasFaceCamera : MonoBehaviour {
+        void Start() {
+            if (cam == null) {
+                cam = Camera.main;
+            }
+        }
+
+        void Update() {
+            transform.rotation = cam.transform.rotation;
+        }
+    }
+}

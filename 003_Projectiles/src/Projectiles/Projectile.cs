@@ -1,0 +1,38 @@
+using BattleSimulation.Attackers;
+using BattleSimulation.World.WorldData;
+using UnityEngine;
+using Utils;
+
+namespace BattleSimulation.Projectiles
+{
+    public abstract partial class Projectile : MonoBehaviour
+    {
+        public void Init(Vector3 position, IProjectileSource source)
+        {
+            this.source = source;
+            transform.position = position;
+        }
+
+        private void OnTriggerEnter(Collider other)
+        {
+            if (other.TryGetComponent(out Attacker attacker))
+            {
+                HitAttacker(attacker);
+            } else
+            {
+                HitTerrain();
+            }
+        }
+
+        protected void CheckTerrainHit(float radius)
+        {
+            Vector3 pos = transform.localPosition;
+            pos = WorldUtils.WorldPosToTilePos(pos);
+            
+            if (World.WorldData.World.data.tiles.GetHeightAt((Vector2) pos) >= pos.z - radius)
+            {
+                HitTerrain();
+            }
+        }
+    }
+}
