@@ -1,11 +1,17 @@
 using BattleSimulation.Attackers;
 using Utils;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace BattleSimulation.Projectiles
 {
     public partial class BallisticProjectile : Projectile
     {
+        public float timeToLiveAfterImpact;
+        public UnityEvent onImpact = new();
+        float impactRadius;
+        Vector3 velocity;
+
         public void Init(Vector3 position, IProjectileSource source, Vector3 target, float delay, float impactRadius)
         {
             Init(position, source);

@@ -7,6 +7,10 @@ namespace BattleSimulation.Projectiles
 {
     public partial class LockOnProjectile : Projectile
     {
+        public float speed, maxRange;
+        Attacker target;
+        Vector3 lastDir;
+
         public void Init(Vector3 position, IProjectileSource source, Attacker target)
         {
             Init(position, source);

@@ -7,6 +7,12 @@ namespace BattleSimulation.Projectiles
 {
     public abstract partial class Projectile : MonoBehaviour
     {
+        protected IProjectileSource source;
+        protected bool hit;
+
+        protected abstract void HitAttacker(Attacker attacker);
+        protected abstract void HitTerrain();
+
         public void Init(Vector3 position, IProjectileSource source)
         {
             this.source = source;

@@ -2,6 +2,8 @@ using UnityEngine;
 
 namespace BattleVisuals {
     public partial class CanvasFaceCamera : MonoBehaviour {
+        public Camera cam;
+
         void Start() {
             if (cam == null) {
                 cam = Camera.main;

@@ -2,6 +2,10 @@ using UnityEngine;
 
 namespace BattleVisuals {
     public partial class PositionInterpolation : MonoBehaviour {
+        public Transform sim;
+        Vector3 realPos, lastTargetPos, lastVelocity;
+        float sinceTargetChange;
+
         void Start() {
             realPos = transform.position;
         }

@@ -1,4 +1,4 @@
-using BattleSim.Attackers;
+using BattleSimulation.Attackers;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,6 +6,14 @@ namespace BattleVisuals.Attackers
 {
     public partial class HealthDisplay : MonoBehaviour
     {
+        public Attacker attacker;
+        public GameObject divider;
+        public Transform dividerHolder;
+        public Image health, shadow;
+        public Color[] colors;
+        public float shadowSpeed;
+        int max;
+
         void Start()
         {
             max = attacker.stats.maxHealth;

@@ -1,0 +1,9 @@
+using BattleSimulation.Attackers;
+
+namespace BattleSimulation.Projectiles
+{
+    public interface IProjectileSource
+    {
+        bool TryHit(Projectile projectile, Attacker attacker);
+    }
+}
