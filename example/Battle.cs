@@ -18,10 +18,9 @@ public class Battle {
 
     public Battle(int maxHealth) {
         Engine.scene.Clear();
-        World.data = new WorldData { tiles = new Tiles { heights = new float[10, 10] } };
+        World.data = new WorldData { tiles = new float[10, 10] };
         Camera.main = new GameObject { transform = { rotation = new(0.38f, 0, 0, 0.92f) } }.AddComponent<Camera>();
         attacker = new GameObject { layer = 8, transform = { position = new(6, 0, 1) } }.AddComponent<Attacker>();
-        attacker.gameObject.AddComponent<Rigidbody>();
         attacker.gameObject.AddComponent<Collider>().radius = 0.5f;
         attacker.stats = new AttackerStats { maxHealth = maxHealth };
         attacker.target = attacker.transform;
@@ -31,7 +30,7 @@ public class Battle {
         bar.dividerHolder = bar.transform;
         bar.health = new Image();
         bar.shadow = new Image();
-        bar.colors = new Color[] { new(1, 0, 0, 1), new(1, 1, 0, 1), new(0, 1, 0, 1), new(0, 0, 1, 1) };
+        bar.colors = Enumerable.Range(0, 4).Select(i => new Color(i, 1, 1, 1)).ToArray();
         bar.shadowSpeed = 5;
         bar.gameObject.AddComponent<CanvasFaceCamera>();
         bar.gameObject.AddComponent<PositionInterpolation>().sim = attacker.transform;
@@ -55,9 +54,9 @@ public class Battle {
             battle.attacker.transform.Translate(new(0, 0, 0.005f));
             Engine.Frame();
             if (frame % 10 == 0) {
-                Console.WriteLine($"{frame * Time.deltaTime:F1}s health {bar.attacker.health}/{bar.attacker.stats.maxHealth} fill {bar.health.fillAmount:F2}"
-                    + $" shadow {bar.shadow.fillAmount:F2} dividers {Engine.scene.Count(go => go.transform.parent == bar.transform)} at {bar.transform.position}"
-                    + $" {bar.transform.rotation}; shell at {battle.shell.transform.position}; lock-on at {battle.lockOn.transform.position}");
+                Console.WriteLine($"{frame / 100f}s {bar.attacker.health}/{bar.attacker.stats.maxHealth} bar {bar.health.fillAmount:F2}/{bar.shadow.fillAmount:F2}"
+                    + $" {Engine.scene.Count(go => go.transform.parent == bar.transform)} dividers {bar.transform.position} {bar.transform.rotation}"
+                    + $" {battle.shell.transform.position} {battle.lockOn.transform.position}");
             }
         }
     }

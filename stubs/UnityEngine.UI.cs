@@ -1,4 +1,4 @@
-// A plain stand-in for Unity's UI image and events.
+// A plain stand-in for Unity's UI and events.
 namespace UnityEngine.UI {
     public class Image {
         public Color color;

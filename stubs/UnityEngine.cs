@@ -1,4 +1,4 @@
-// A plain stand-in for the Unity engine: only what the scripts, the start and the tests call.
+// A plain stand-in for the Unity engine.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,12 +7,11 @@ using System.Reflection;
 namespace UnityEngine;
 
 public class Object {
-    internal bool dead => !Engine.scene.Contains((this as Component)?.gameObject ?? this as GameObject);
-
     public static GameObject Instantiate(GameObject original, Transform parent) => new() { transform = { parent = parent } };
     public static void Destroy(Object obj) => Engine.scene.Remove(obj as GameObject);
-    public static bool operator ==(Object a, Object b) => a is null || a.dead ? b is null || b.dead : ReferenceEquals(a, b);
+    public static bool operator ==(Object a, Object b) => Dead(a) ? Dead(b) : ReferenceEquals(a, b);
     public static bool operator !=(Object a, Object b) => !(a == b);
+    static bool Dead(Object obj) => !Engine.scene.Contains((obj as Component)?.gameObject ?? obj as GameObject);
 }
 
 public class GameObject : Object {
@@ -41,32 +40,27 @@ public class Component : Object {
 
 public class MonoBehaviour : Component { }
 
+public class Camera : Component { public static Camera main; }
+
+public class Collider : Component {
+    public float radius;
+    public bool isTrigger;
+
+    internal bool Meets(Vector3 center, float radius) => (transform.position - center).magnitude <= radius + this.radius;
+}
+
 public class Transform : Component {
     public Vector3 localPosition;
     public Quaternion rotation;
     public Transform parent;
 
-    public Vector3 position {
-        get => parent == null ? localPosition : parent.position + localPosition;
-        set => localPosition = parent == null ? value : value - parent.position;
-    }
+    public Vector3 position { get => localPosition; set => localPosition = value; }
 
     public void Translate(Vector3 translation) => position += translation;
 }
 
-public class Camera : Component {
-    public static Camera main;
-}
-
-public class Rigidbody : Component { }
-
-public class Collider : Component {
-    public float radius;
-    public bool isTrigger;
-}
-
 public record struct Vector3(float x, float y, float z) {
-    public static readonly Vector3 zero = new(0, 0, 0), up = new(0, 1, 0), right = new(1, 0, 0);
+    public static readonly Vector3 zero = new(), up = new(0, 1, 0), right = new(1, 0, 0);
     public float magnitude => MathF.Sqrt(x * x + y * y + z * z);
     public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
 
@@ -86,6 +80,8 @@ public record struct Quaternion(float x, float y, float z, float w);
 
 public record struct Color(float r, float g, float b, float a);
 
+public record struct RaycastHit(Collider rigidbody);
+
 public static class Mathf {
     public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
 }
@@ -94,53 +90,40 @@ public static class Time {
     public static float deltaTime = 0.01f, fixedDeltaTime = 0.02f;
 }
 
-public struct RaycastHit {
-    public Rigidbody rigidbody;
-}
-
 public static class Physics {
     public static Vector3 gravity = new(0, -9.81f, 0);
 
     public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance, int layerMask) =>
-        Engine.All<Collider>().Where(c => (layerMask >> c.gameObject.layer & 1) != 0 && Engine.Meets(c, origin, radius, direction.normalized, maxDistance))
-            .Select(c => new RaycastHit { rigidbody = c.GetComponent<Rigidbody>() }).ToArray();
+        Engine.All<Collider>().Where(c => (layerMask >> c.gameObject.layer & 1) != 0 && c.Meets(origin, radius))
+            .Select(c => new RaycastHit(c)).ToArray();
 }
 
 public static class Engine {
     public static List<GameObject> scene = new();
     static HashSet<MonoBehaviour> started = new();
-    static List<(Collider, Collider)> overlaps = new();
     static float sinceFixedStep;
 
     internal static List<T> All<T>() => scene.SelectMany(go => go.components.OfType<T>()).ToList();
 
-    internal static bool Meets(Collider c, Vector3 from, float radius, Vector3 dir, float distance) {
-        var offset = c.transform.position - from;
-        return (offset - dir * Math.Clamp(offset.x * dir.x + offset.y * dir.y + offset.z * dir.z, 0, distance)).magnitude <= radius + c.radius;
-    }
-
-    public static void Frame() {
+    public static void Frame(int count = 1) {
+        for (; count > 1; count--) {
+            Frame();
+        }
         All<MonoBehaviour>().Where(started.Add).ToList().ForEach(b => Send(b, "Start"));
         for (sinceFixedStep += Time.deltaTime; sinceFixedStep >= Time.fixedDeltaTime; sinceFixedStep -= Time.fixedDeltaTime) {
             All<MonoBehaviour>().ForEach(b => Send(b, "FixedUpdate"));
-            var now = (from trigger in All<Collider>() where trigger.isTrigger
-                       from other in All<Collider>() where other != trigger && Meets(other, trigger.transform.position, trigger.radius, Vector3.zero, 0)
-                       select (trigger, other)).ToList();
-            foreach (var (trigger, other) in now.Except(overlaps)) {
+            foreach (var (trigger, other) in from t in All<Collider>() where t.isTrigger from o in All<Collider>() where o != t && o.Meets(t.transform.position, t.radius) select (t, o)) {
                 trigger.gameObject.components.OfType<MonoBehaviour>().ToList().ForEach(b => Send(b, "OnTriggerEnter", other));
             }
-            overlaps = now;
         }
         All<MonoBehaviour>().ForEach(b => Send(b, "Update"));
     }
 
+    const BindingFlags Hidden = BindingFlags.Instance | BindingFlags.NonPublic;
+
     static void Send(MonoBehaviour behaviour, string message, params object[] args) {
-        for (var type = behaviour.GetType(); behaviour != null && type != typeof(MonoBehaviour); type = type.BaseType) {
-            var method = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (method != null) {
-                method.Invoke(behaviour, args);
-                return;
-            }
+        if (behaviour != null) {
+            (behaviour.GetType().GetMethod(message, Hidden) ?? behaviour.GetType().BaseType.GetMethod(message, Hidden))?.Invoke(behaviour, args);
         }
     }
 }

@@ -1,20 +1,16 @@
 using UnityEngine;
 
-namespace BattleSimulation.Attackers
-{
-    public class AttackerStats
-    {
+namespace BattleSimulation.Attackers {
+    public class AttackerStats {
         public int maxHealth;
     }
 
-    public class Attacker : MonoBehaviour
-    {
+    public class Attacker : MonoBehaviour {
         public AttackerStats stats;
         public Transform target;
         public int health;
 
-        void Start()
-        {
+        void Start() {
             health = stats.maxHealth;
         }
     }

@@ -5,6 +5,11 @@ using Utils;
 
 namespace BattleSimulation.Projectiles
 {
+    public interface IProjectileSource
+    {
+        bool TryHit(Projectile projectile, Attacker attacker);
+    }
+
     public abstract partial class Projectile : MonoBehaviour
     {
         protected IProjectileSource source;

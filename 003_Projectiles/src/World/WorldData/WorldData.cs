@@ -1,26 +1,14 @@
-using System;
 using UnityEngine;
 
-namespace BattleSimulation.World.WorldData
-{
-    public static class World
-    {
+namespace BattleSimulation.World.WorldData {
+    public class WorldData {
+        public float[,] tiles;
+    }
+
+    public static class World {
         public static WorldData data;
-    }
 
-    public class WorldData
-    {
-        public Tiles tiles;
-    }
-
-    public class Tiles
-    {
-        public float[,] heights;
-
-        public float GetHeightAt(Vector2 pos)
-        {
-            int i = (int)MathF.Floor(pos.x), j = (int)MathF.Floor(pos.y);
-            return i >= 0 && j >= 0 && i < heights.GetLength(0) && j < heights.GetLength(1) ? heights[i, j] : float.MinValue;
-        }
+        public static float GetHeightAt(this float[,] tiles, Vector2 pos) =>
+            pos.x >= 0 && pos.y >= 0 && pos.x < tiles.GetLength(0) && pos.y < tiles.GetLength(1) ? tiles[(int)pos.x, (int)pos.y] : float.MinValue;
     }
 }

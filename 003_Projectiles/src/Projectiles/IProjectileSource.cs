@@ -1,9 +1,0 @@
-using BattleSimulation.Attackers;
-
-namespace BattleSimulation.Projectiles
-{
-    public interface IProjectileSource
-    {
-        bool TryHit(Projectile projectile, Attacker attacker);
-    }
-}
