@@ -38,8 +38,7 @@ public class BattleTests() : Battle(350) {
 
     [Fact]
     public void TowerDestroysTheAttackerAtZero() {
-        Engine.Frame(2);
-        attacker.health = 100;
+        attacker.stats.maxHealth = 100;
         Engine.Frame(200);
         Assert.False(attacker != null || tower.TryHit(lockOn, attacker));
         Assert.True(attacker.health == 0 && lockOn.transform.position.y > 0);
