@@ -55,7 +55,7 @@ public class Battle {
             Engine.Frame();
             if (frame % 10 == 0) {
                 Console.WriteLine($"{frame / 100f}s {bar.attacker.health}/{bar.attacker.stats.maxHealth} bar {bar.health.fillAmount:F2}/{bar.shadow.fillAmount:F2}"
-                    + $" {Engine.scene.Count(go => go.transform.parent == bar.transform)} dividers {bar.transform.position} {bar.transform.rotation}"
+                    + $" {bar.transform.position} {bar.transform.rotation}"
                     + $" {battle.shell.transform.position} {battle.lockOn.transform.position}");
             }
         }

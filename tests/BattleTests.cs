@@ -16,7 +16,7 @@ public class BattleTests() : Battle(350) {
         Camera.main.transform.rotation = new(0, 1, 0, 0);
         Engine.Frame();
         Assert.Equal((Camera.main.transform.rotation, new Vector3(3, 0, 0.5f)), (bar.transform.rotation, bar.transform.position));
-        Engine.Frame(20);
+        Engine.Frame();
         Assert.Equal(attacker.transform.position, bar.transform.position);
     }
 

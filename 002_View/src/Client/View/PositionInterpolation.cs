@@ -27,6 +27,7 @@ namespace BattleVisuals {
             realPos += vel * Time.deltaTime;
             transform.position = realPos;
             lastVelocity = vel;
+            sinceTargetChange += Time.deltaTime;
         }
     }
 }
