@@ -1,7 +1,7 @@
 using UnityEngine;
 
 namespace BattleVisuals {
-    public partial class CanvasFaceCamera : MonoBehaviour {
+    public class CanvasFaceCamera : MonoBehaviour {
         public Camera cam;
 
         void Start() {

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 namespace BattleVisuals {
-    public partial class PositionInterpolation : MonoBehaviour {
+    public class PositionInterpolation : MonoBehaviour {
         public Transform sim;
         Vector3 realPos, lastTargetPos, lastVelocity;
         float sinceTargetChange;

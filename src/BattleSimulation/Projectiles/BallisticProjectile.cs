@@ -5,7 +5,7 @@ using UnityEngine.Events;
 
 namespace BattleSimulation.Projectiles
 {
-    public partial class BallisticProjectile : Projectile
+    public class BallisticProjectile : Projectile
     {
         public float timeToLiveAfterImpact;
         public UnityEvent onImpact = new();

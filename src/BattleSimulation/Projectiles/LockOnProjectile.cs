@@ -5,7 +5,7 @@ using UnityEngine;
 
 namespace BattleSimulation.Projectiles
 {
-    public partial class LockOnProjectile : Projectile
+    public class LockOnProjectile : Projectile
     {
         public float speed, maxRange;
         Attacker target;

@@ -10,7 +10,7 @@ namespace BattleSimulation.Projectiles
         bool TryHit(Projectile projectile, Attacker attacker);
     }
 
-    public abstract partial class Projectile : MonoBehaviour
+    public abstract class Projectile : MonoBehaviour
     {
         protected IProjectileSource source;
         protected bool hit;

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 
 namespace BattleVisuals.Attackers
 {
-    public partial class HealthDisplay : MonoBehaviour
+    public class HealthDisplay : MonoBehaviour
     {
         public Attacker attacker;
         public GameObject divider;
