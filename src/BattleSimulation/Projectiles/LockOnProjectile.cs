@@ -38,8 +38,7 @@ namespace BattleSimulation.Projectiles
 
         private void MoveTowardsTarget()
         {
-            Vector3 pos = transform.localPosition;
-            Vector3 deltaPos = target.target.position - pos;
+            Vector3 deltaPos = target.target.position - transform.localPosition;
             float distToTarget = deltaPos.magnitude;
 
             float moveDist = Math.Min(speed * Time.fixedDeltaTime, distToTarget);

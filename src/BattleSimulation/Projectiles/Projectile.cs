@@ -37,10 +37,9 @@ namespace BattleSimulation.Projectiles
 
         protected void CheckTerrainHit(float radius)
         {
-            Vector3 pos = transform.localPosition;
-            pos = WorldUtils.WorldPosToTilePos(pos);
+            Vector3 pos = WorldUtils.WorldPosToTilePos(transform.localPosition);
             
-            if (World.WorldData.World.data.tiles.GetHeightAt((Vector2) pos) >= pos.z - radius)
+            if (World.WorldData.World.data.tiles.GetHeightAt(pos) >= pos.z - radius)
             {
                 HitTerrain();
             }
